@@ -110,9 +110,9 @@ namespace telraRen.Cur
                     {
                         if (strResult2.Length >= 2)
                         {
-                            if (strResult2.Substring(strResult2.Length - 2, 2) == strTemp)
+                            if (strResult2.Substring(strResult2.Length - 1, 1) == strTemp)
                             {
-                                strResult2 = strResult2.Substring(0, strResult2.Length - 2);
+                                strResult2 = strResult2.Substring(0, strResult2.Length - 1);
                                 strChrPrev = "";
                             }
                         }
@@ -137,9 +137,9 @@ namespace telraRen.Cur
                 }
                 if (strResult2.Length - 2 >= 0)
                 {
-                    if (strResult2.Substring(strResult2.Length - 2, 2) == strTemp)
+                    if (strResult2.Substring(strResult2.Length - 1, 1) == strTemp)
                     {
-                        strResult2 = strResult2.Substring(0, strResult2.Length - 2);
+                        strResult2 = strResult2.Substring(0, strResult2.Length - 1);
                     }
                 }
                 strResult2 += strChrMonetary;

@@ -40,7 +40,7 @@ namespace telraRen.SoftWare.Soft_Common
             _Time.Tick += new EventHandler(_Time_Tick);
             _Time.Enabled = true;
             //一定要在上面代码之后运行,避免影响除试用期之外的内容.
-            UM_Ret ret = checkSn();
+            UM_Return ret = checkSn();
             // SoftPrev is built only for a trial result; a verified serial leaves _Prev null.
             if (ret.State == 0)
             {
@@ -58,13 +58,13 @@ namespace telraRen.SoftWare.Soft_Common
             XmlOption xo = new XmlOption(Pub_Static.AppPath + Application.ProductName + ".data");
             xo.setValue(Application.ProductName, "sn", sn);
         }
-        private UM_Ret checkSn_Ret;
+        private UM_Return checkSn_Ret;
         /// <summary>
         /// 验证用户是否已经注册<br />
         /// 或者试用时间是否已经过期.
         /// </summary>
         /// <returns>注册用户为=1 试用为=0</returns>
-        public UM_Ret checkSn()
+        public UM_Return checkSn()
         {
             // The first result is cached for the life of the instance, so later calls return it
             // without touching the file.
@@ -72,7 +72,7 @@ namespace telraRen.SoftWare.Soft_Common
             //首先获取数据资料.
             XmlOption xo = new XmlOption(Pub_Static.AppPath + Application.ProductName + ".data");
 
-            UM_Ret cret = new UM_Ret();
+            UM_Return cret = new UM_Return();
             //过期日期.
             Sn = xo.getValue(Application.ProductName, "sn");
             cret.State = 0;

@@ -49,6 +49,7 @@ namespace telraRen.SoftWare.Soft_Common
             this.img,
             this.time,
             this.msg});
+            this.logs.ContextMenuStrip = this.cmsLog;
             this.logs.Dock = System.Windows.Forms.DockStyle.Fill;
             this.logs.FullRowSelect = true;
             this.logs.GridLines = true;

@@ -49,7 +49,7 @@ namespace telraRen.SoftWare.Soft_Common
         private void frmPirate_Load(object sender, EventArgs e)
         {
             string _sOemTitle = Pub_Static.RunSet.getValue("Soft_Oem", "Oem_Title");
-            string _sOemUrl = Pub_Static.RunSet.getValue("Soft_Oem", "Oem_url");
+            string _sOemUrl = Pub_Static.RunSet.getValue("Soft_Oem", "Oem_Url");
             if (_sOemTitle!="")
             {
                 llaSoft.Text = _sOemUrl;

@@ -11,9 +11,9 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using telraRen.Cur.IO;
+using telraRen.Cur.FIL;
 using telraRen.Cur.OTH;
-using telraRen.Cur.UMA;
+using telraRen.Uma;
 
 
 namespace telraRen.SoftWare.Soft_Common

@@ -189,12 +189,12 @@ namespace telraRen.Cur.FIL
         //取文件在解压目录下的完整路径，不在解压目录内时返回null
         private string getDecPath(string fn)
         {
-            string basedir = Path.GetDirectoryName(Path.GetFullPath(_DecDir + "_")) ?? Path.GetPathRoot(Path.GetFullPath(_DecDir + "_"));
+            string basedir = Path.GetDirectoryName(Path.GetFullPath((_DecDir + "_").Replace('\\', Path.DirectorySeparatorChar))) ?? Path.GetPathRoot(Path.GetFullPath(_DecDir + "_"));
             if (!basedir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 basedir = basedir + Path.DirectorySeparatorChar;
             }
-            string full = Path.GetFullPath(_DecDir + fn);
+            string full = Path.GetFullPath((_DecDir + fn).Replace('\\', Path.DirectorySeparatorChar));
             if (!full.StartsWith(basedir, StringComparison.OrdinalIgnoreCase))
             {
                 return null;

@@ -77,7 +77,7 @@ namespace telraRen.Cur.FIL
                 if (wwff.Exists)
                 {
                     XmlElement news = _Xml.CreateElement(null, "f", null);
-                    news.SetAttribute("n", wwff.FullName.Replace(_EncDir, ""));
+                    news.SetAttribute("n", wwff.FullName.Replace(Path.DirectorySeparatorChar, '\\').Replace(_EncDir.Replace(Path.DirectorySeparatorChar, '\\'), ""));
                     news.SetAttribute("s", wwff.Length.ToString());
                     news.SetAttribute("c", wwff.CreationTime.ToString());
                     news.SetAttribute("u", wwff.LastWriteTime.ToString());
