@@ -58,7 +58,9 @@ namespace telraRen.SoftWare.Soft_Common
 
         private void frmPirate_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Application.Exit();
+            // Application.Exit closes this window again; Mono does not guard that re-entry.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
     }
 }

@@ -155,6 +155,7 @@ namespace telraRen.Cur.NET
                 }
                 StreamReader sr = new StreamReader(myStream, _rEncode);
                 uReturn.Message = sr.ReadToEnd();
+                HttpWResp.Close();
                 uReturn.State = 1;
             }
             catch (Exception e)
@@ -232,6 +233,7 @@ namespace telraRen.Cur.NET
                     }
                     StreamReader sr = new StreamReader(myStream, _rEncode);
                     uReturn.Message = sr.ReadToEnd();
+                    HttpWResp.Close();
                     uReturn.State = 1;
                 }
                 catch (Exception e)
