@@ -22,6 +22,10 @@ namespace telraRen.Tests
         static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
         public static readonly List<string> Seen = new List<string>();
         public static readonly HashSet<string> AutoClose = new HashSet<string>();
+        /// <summary>
+        /// The file name that the next save dialog is answered with.
+        /// </summary>
+        public static string SaveAs;
 
         static Ui()
         {
@@ -32,7 +36,13 @@ namespace telraRen.Tests
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                     {
-                        if (f.GetType().Name == "MessageBoxForm" || AutoClose.Contains(f.Name))
+                        if (f.GetType().Name == "DialogForm" && SaveAs != null)
+                        {
+                            foreach (ComboBox c in f.Controls.OfType<ComboBox>().Where(c => c.Text.EndsWith(".txt"))) c.Text = SaveAs;
+                            SaveAs = null;
+                            f.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                        }
+                        else if (f.GetType().Name == "MessageBoxForm" || AutoClose.Contains(f.Name))
                         {
                             Seen.Add(Describe(f));
                             f.Close();
@@ -53,12 +63,27 @@ namespace telraRen.Tests
             ManualResetEventSlim done = new ManualResetEventSlim();
             Queue.Add(() =>
             {
-                try { Seen.Clear(); action(); }
+                try { Seen.Clear(); action(); Drain(); }
                 catch (Exception e) { error = e; }
                 finally { done.Set(); }
             });
             done.Wait();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// Application.Exit leaves a quit message behind that would end the next modal window at
+        /// once: a short modal window takes it.
+        /// </summary>
+        public static void Drain()
+        {
+            using (Form d = new Form { ShowInTaskbar = false })
+            using (System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                t.Tick += (s, e) => d.Close();
+                t.Start();
+                d.ShowDialog();
+            }
         }
 
         public static bool Pump(Func<bool> until, int ms)
@@ -96,6 +121,20 @@ namespace telraRen.Tests
         public static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>
+        /// Stops the timers of a service left from an earlier start, and of the reminder it holds.
+        /// </summary>
+        public static void StopTimers(object o)
+        {
+            if (o == null) return;
+            foreach (FieldInfo fi in o.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                object v = fi.GetValue(o);
+                if (v is System.Windows.Forms.Timer) ((System.Windows.Forms.Timer)v).Enabled = false;
+                else if (v != null && v.GetType().Name == "SoftPrev") StopTimers(v);
+            }
         }
 
         public static void Call(object o, string name, params object[] args)

@@ -18,6 +18,12 @@ namespace telraRen.Tests
     /// </summary>
     public class SoftCommonTests
     {
+        /// <summary>
+        /// Application.ProductName as the library sees it: the test host has no entry assembly, so
+        /// Mono answers with the calling assembly's name.
+        /// </summary>
+        public const string Product = "telraRen.SoftWare.Soft_Common";
+
         public static readonly string Pack = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common.dat");
 
         /// <summary>
@@ -30,6 +36,7 @@ namespace telraRen.Tests
             Pub_Static.AppPath = dir;
             Pub_Config.UseSkin = Pub_Config.UseCf = Pub_Config.UseSn = Pub_Config.UseUpdate = Pub_Config.UseMsg = Pub_Config.UseFlash = false;
             Pub_Config.UseSnPd = 0;
+            foreach (object service in new object[] { Pub_Static.RunSn, Pub_Static.RunUpdate, Pub_Static.RunCf }) Ui.StopTimers(service);
             Pub_Static.RunSkins = null; Pub_Static.RunCf = null; Pub_Static.RunSn = null; Pub_Static.RunUpdate = null; Pub_Static.RunMsg = null;
             typeof(Pub_Static).GetField("_testSoftService", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
             return dir;
@@ -85,7 +92,7 @@ namespace telraRen.Tests
                 using (LocalHttp web = new LocalHttp(r => "<html></html>"))
                 {
                     Proxy(web.Port);
-                    Pub_Static.testInternet();
+                    Assert.Equal(1, new telraRen.Cur.NET.HttpText().httpGet("http://www.baidu.com").State);
                     Assert.True(Pub_Static.testInternet());
                     Assert.Equal("", Pub_Static.testSoftService());
                 }

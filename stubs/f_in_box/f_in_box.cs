@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Flash player Soft_Saamovie (f_in_box__form and f_in_box__control), an outside
  * product that no package registry serves. It renders nothing: it reads the movie stream it is
- * given into Movie and records whether playback was started.
+ * given into Movie and records whether playback was started. Its window is placed by its caller.
  */
 using System.IO;
 using System.Windows.Forms;
@@ -13,6 +13,11 @@ namespace Soft_Saamovie
     /// </summary>
     public class f_in_box__form : Form
     {
+        public f_in_box__form()
+        {
+            StartPosition = FormStartPosition.Manual;
+        }
+
         public byte[] Movie;
         public bool Playing;
 
