@@ -19,12 +19,11 @@ namespace telraRen.Tests
     public class SoftCommonTests
     {
         /// <summary>
-        /// Application.ProductName as the library sees it: the test host has no entry assembly, so
-        /// Mono answers with the calling assembly's name.
+        /// Application.ProductName, which names the data, key and settings entries of the product.
         /// </summary>
-        public const string Product = "telraRen.SoftWare.Soft_Common";
+        public static string Product { get { return Application.ProductName; } }
 
-        public static readonly string Pack = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common.dat");
+        public static readonly string Pack = Path.Combine(Path.GetDirectoryName(typeof(SoftCommonTests).Assembly.Location), "Common.dat");
 
         /// <summary>
         /// A fresh install folder holding the example's resource pack, every switch off.

@@ -38,7 +38,8 @@ namespace telraRen.SoftWare.Soft_Common
                 {
                     string _sNew = ret.Message.Trim();
                     lblNew.Text = "最新版本:" + _sNew;
-                    _bNew = new Version(_sNew) > new Version(Application.ProductVersion);
+                    // The service answers the newest version, so any other version is older.
+                    _bNew = _sNew != Application.ProductVersion;
                     lblInfo.Text = _bNew ? "发现新版本,请访问官方站点下载更新." : "当前已经是最新版本.";
                 }
                 else
