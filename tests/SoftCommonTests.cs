@@ -95,9 +95,10 @@ namespace telraRen.Tests
                     Assert.True(Pub_Static.testInternet());
                     Assert.Equal("", Pub_Static.testSoftService());
                 }
-                using (HttpListener svc = telraRen.Stubs.SoftService.Start(LocalHttp.FreePort(), "1.0"))
+                int port = LocalHttp.FreePort();
+                using (telraRen.Stubs.SoftService.Start(port, "1.0"))
                 {
-                    Proxy(svc.Prefixes.Cast<string>().Select(p => new Uri(p.Replace("*", "localhost")).Port).First());
+                    Proxy(port);
                     Assert.Equal("http://www.service-one.example/site_service/", Pub_Static.testSoftService());
                 }
                 Assert.Equal("http://www.service-one.example/site_service/", Pub_Static.testSoftService());
