@@ -246,6 +246,8 @@ namespace telraRen.Tests
             PackFileDec dec = new PackFileDec(pack, outDir);
             Assert.Equal("sub\\b.txt", dec.Search("SUB\\B.TXT").Attributes["n"].Value);
             Assert.Null(dec.Search("c.txt"));
+            new PackFileEnc(src + "/", pack + "2").Enc();
+            Assert.NotNull(new PackFileDec(pack + "2", outDir).Search("sub\\b.txt"));
             dec.Dec();
             Assert.Equal(new[] { "a.txt", "sub" }, Directory.GetFileSystemEntries(outDir).Select(Path.GetFileName).OrderBy(x => x));
             Assert.Equal("中B", File.ReadAllText(Path.Combine(outDir, "sub", "b.txt")));
@@ -309,7 +311,7 @@ namespace telraRen.Tests
         public void ContentEnc_wraps_content_in_scripts()
         {
             ContentEnc ce = new ContentEnc();
-            ce.SourceStr = "<p>short</p>";
+            ce.SourceStr = "<p>" + string.Concat(Enumerable.Repeat("今天的文章写了很多内容，", 40)) + "</p>";
             ce.CopyStr = "www.example.com";
             ce.LockHost = " Example.COM ";
             ce.JsFile = "/js/dec.js";
@@ -322,12 +324,12 @@ namespace telraRen.Tests
             Assert.Contains("indexOf('example.com')<0){alert('此内容为非法复制,请访问www.example.com')}", o);
             Assert.Contains("<FONT color=\"#E8E8E8\">", o);
 
-            ce.SourceStr = new string('x', 600);
+            ce.SourceStr = "<p>short</p>";
             ce.TopDown = 4;
             o = ce.encCodeStr();
             Assert.Equal(2, Regex.Matches(o, "telraren_html=new telraren_contentdec\\(\\);").Count);
             Assert.DoesNotContain("E8E8E8", o);
-            Assert.Contains(new string('x', 290), o);
+            Assert.DoesNotContain("indexOf(", o);
         }
 
         static Bitmap Fill(int w, int h, Color c)

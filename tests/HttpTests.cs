@@ -90,6 +90,13 @@ namespace telraRen.Tests
                 Assert.True(progress.Count > 1);
                 Assert.Equal(100, hf.getDownRate());
 
+                progress.Clear();
+                hf.FileUrl = srv.Url + "files/again.bin";
+                Assert.Equal(1, hf.downToPath(dir).State);
+                Assert.Equal(25000, progress.Max());
+                Assert.Equal(25000, hf.DownByte);
+                Assert.Equal(100, hf.getDownRate());
+
                 HttpFile bad = new HttpFile(ClosedUrl);
                 bad.OnDowned += r => done = r;
                 ret = bad.downToFile(dir + "none.bin");

@@ -2,9 +2,10 @@
  * Stand-in for Microsoft SQL Server, which cannot run on these machines. It listens on 127.0.0.1 at
  * the port it is given and speaks as much TDS as Mono's SqlClient uses for DbSql: PRELOGIN without
  * encryption, LOGIN7 (any user is accepted), SQL batches, and the RPC sp_executesql with int,
- * bigint, float and nvarchar parameters. Each statement runs in one SQLite database in memory
- * (Mono.Data.Sqlite), which the connections share; rows, affected counts and errors go back as TDS
- * tokens. The SQL itself is SQLite's. Start: mono TdsServer.exe PORT
+ * bigint, bit, decimal, float, datetime and nvarchar parameters. Each statement of a batch runs in
+ * one SQLite database in memory (Mono.Data.Sqlite), which the connections share; every result set,
+ * the rows that INSERT, UPDATE and DELETE affect, and errors go back as TDS tokens. The SQL itself
+ * is SQLite's. Start: mono TdsServer.exe PORT
  */
 using System;
 using System.Collections.Generic;
@@ -12,6 +13,7 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using Mono.Data.Sqlite;
@@ -23,6 +25,9 @@ namespace telraRen.Stubs
         readonly TcpListener _listener;
         readonly SqliteConnection _db = new SqliteConnection("Data Source=:memory:");
         public readonly int Port;
+
+        [DllImport("libsqlite3.so.0")]
+        static extern int sqlite3_complete(string sql);
 
         public TdsServer(int port)
         {
@@ -195,7 +200,9 @@ namespace telraRen.Stubs
             {
                 string name = Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
                 r.ReadByte();
-                object value = ReadValue(r);
+                object value;
+                try { value = ReadValue(r); }
+                catch (NotSupportedException e) { return Error(e.Message); }
                 if (index == 0) sql = (string)value;
                 else if (index > 1) ps.Add(new SqliteParameter(name, value));
                 index++;
@@ -225,6 +232,30 @@ namespace telraRen.Stubs
                         byte[] v = r.ReadBytes(len);
                         return len == 1 ? v[0] : len == 2 ? BitConverter.ToInt16(v, 0) : len == 4 ? BitConverter.ToInt32(v, 0) : BitConverter.ToInt64(v, 0);
                     }
+                case 0x68:
+                    {
+                        r.ReadByte();
+                        return r.ReadByte() == 0 ? (object)DBNull.Value : r.ReadByte() != 0;
+                    }
+                case 0x6C:
+                    {
+                        r.ReadBytes(2);
+                        int scale = r.ReadByte();
+                        int len = r.ReadByte();
+                        if (len == 0) return DBNull.Value;
+                        bool negative = r.ReadByte() == 0;
+                        byte[] v = new byte[16];
+                        r.Read(v, 0, len - 1);
+                        return new decimal(BitConverter.ToInt32(v, 0), BitConverter.ToInt32(v, 4), BitConverter.ToInt32(v, 8), negative, (byte)scale);
+                    }
+                case 0x6F:
+                    {
+                        r.ReadByte();
+                        int len = r.ReadByte();
+                        if (len == 0) return DBNull.Value;
+                        if (len == 4) return Epoch.AddDays(r.ReadUInt16()).AddMinutes(r.ReadUInt16());
+                        return Epoch.AddDays(r.ReadInt32()).AddMilliseconds(Math.Round(r.ReadUInt32() * 10 / 3.0));
+                    }
                 case 0x6D:
                     {
                         r.ReadByte();
@@ -253,17 +284,43 @@ namespace telraRen.Stubs
             }
         }
 
+        static readonly DateTime Epoch = new DateTime(1900, 1, 1);
+
+        // Each statement of the batch gives its own tokens; every DONE but the last says more follow.
         byte[] Execute(string sql, List<SqliteParameter> ps)
+        {
+            MemoryStream ms = new MemoryStream();
+            int start = 0;
+            for (int i = 0; i <= sql.Length && start < sql.Length; i++)
+            {
+                if (i < sql.Length && (sql[i] != ';' || sqlite3_complete(sql.Substring(start, i + 1 - start)) == 0)) continue;
+                string one = sql.Substring(start, Math.Min(i + 1, sql.Length) - start);
+                start = i + 1;
+                if (one.Trim(' ', '\t', '\r', '\n', ';') == "") continue;
+                if (ms.Length > 0) ms.GetBuffer()[ms.Length - 12] |= 0x01;
+                byte[] part = Statement(one, ps);
+                ms.Write(part, 0, part.Length);
+                if (part[0] == 0xAA) break;
+            }
+            return ms.Length > 0 ? ms.ToArray() : Done(0, 0);
+        }
+
+        byte[] Statement(string sql, List<SqliteParameter> ps)
         {
             try
             {
                 using (SqliteCommand cmd = new SqliteCommand(sql, _db))
                 {
-                    foreach (SqliteParameter p in ps) cmd.Parameters.Add(p);
+                    foreach (SqliteParameter p in ps)
+                    {
+                        if (sql.IndexOf(p.ParameterName, StringComparison.OrdinalIgnoreCase) >= 0) cmd.Parameters.AddWithValue(p.ParameterName, p.Value);
+                    }
                     using (SqliteDataReader reader = cmd.ExecuteReader())
                     {
-                        if (reader.FieldCount == 0) return Done(0x10, reader.RecordsAffected);
-                        return Rows(reader);
+                        if (reader.FieldCount > 0) return Rows(reader);
+                        // SQL Server counts rows only for INSERT, UPDATE and DELETE; other statements report none.
+                        string verb = sql.TrimStart().Split(' ', '\t', '\r', '\n', '(')[0].ToLowerInvariant();
+                        return verb == "insert" || verb == "update" || verb == "delete" || verb == "replace" ? Done(0x10, reader.RecordsAffected) : Done(0, 0);
                     }
                 }
             }
@@ -283,18 +340,18 @@ namespace telraRen.Stubs
                 rows.Add(row);
             }
             // A column is bigint when all its values are whole numbers, float when all are numbers,
-            // and nvarchar otherwise.
+            // datetime when all are dates, and nvarchar otherwise.
             char[] kinds = new char[reader.FieldCount];
             for (int c = 0; c < kinds.Length; c++)
             {
-                kinds[c] = 'i';
                 foreach (object[] row in rows)
                 {
                     object v = row[c];
                     if (v is DBNull) continue;
-                    if (v is double || v is float || v is decimal) { if (kinds[c] == 'i') kinds[c] = 'f'; }
-                    else if (!(v is long || v is int || v is short || v is byte || v is bool)) kinds[c] = 's';
+                    char k = v is double || v is float || v is decimal ? 'f' : v is long || v is int || v is short || v is byte || v is bool ? 'i' : v is DateTime ? 'd' : 's';
+                    kinds[c] = kinds[c] == '\0' || kinds[c] == k ? k : "if".IndexOf(kinds[c]) >= 0 && "if".IndexOf(k) >= 0 ? 'f' : 's';
                 }
+                if (kinds[c] == '\0') kinds[c] = 'i';
             }
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
@@ -305,7 +362,7 @@ namespace telraRen.Stubs
                 w.Write(0u);
                 w.Write((ushort)0x0001);
                 if (kinds[c] == 's') { w.Write((byte)0xE7); w.Write((ushort)8000); w.Write(Collation); }
-                else { w.Write((byte)(kinds[c] == 'i' ? 0x26 : 0x6D)); w.Write((byte)8); }
+                else { w.Write((byte)(kinds[c] == 'i' ? 0x26 : kinds[c] == 'd' ? 0x6F : 0x6D)); w.Write((byte)8); }
                 BVarChar(w, reader.GetName(c));
             }
             foreach (object[] row in rows)
@@ -325,7 +382,14 @@ namespace telraRen.Stubs
                     else
                     {
                         w.Write((byte)8);
-                        if (kinds[c] == 'i') w.Write(Convert.ToInt64(v)); else w.Write(Convert.ToDouble(v));
+                        if (kinds[c] == 'i') w.Write(Convert.ToInt64(v));
+                        else if (kinds[c] == 'd')
+                        {
+                            TimeSpan t = (DateTime)v - Epoch;
+                            w.Write(t.Days);
+                            w.Write((uint)Math.Round(t.Subtract(TimeSpan.FromDays(t.Days)).TotalMilliseconds * 0.3));
+                        }
+                        else w.Write(Convert.ToDouble(v));
                     }
                 }
             }

@@ -14,7 +14,7 @@ namespace telraRen.Cur.FIL
         private string _PackFile = "";
         public PackFileEnc(string encdir, string packfile)
         {
-            if (encdir.Substring(encdir.Length - 1, 1) != "\\")
+            if (encdir.Substring(encdir.Length - 1, 1) != "\\" && encdir.Substring(encdir.Length - 1, 1) != "/")
             {
                 encdir = encdir + "\\";
             }

@@ -64,7 +64,7 @@ namespace telraRen.Cur.HTM
                 csstr = csstr + "<script language= \"javascript\">if(location.host.toLowerCase().indexOf('" + _LockHost + "')<0){alert('此内容为非法复制,请访问" + _CopyStr + "')};</script>";
                 rsource = csstr;
             }
-            if (rsource.Length <= _SourceStr.Length)
+            if (rsource.Length > _SourceStr.Length)
             {
                 rsource = "";
             }

@@ -101,6 +101,7 @@ namespace telraRen.Cur.NET
                 HttpWebRequest Myrq = (HttpWebRequest)WebRequest.Create(_FileUrl);
                 HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
                 _FileByte = myrp.ContentLength;
+                _DownByte = 0;
                 if (_Event_OnUrlSize != null)
                 {
                     _Event_OnUrlSize(_FileByte);
