@@ -311,10 +311,7 @@ namespace telraRen.Stubs
             {
                 using (SqliteCommand cmd = new SqliteCommand(sql, _db))
                 {
-                    foreach (SqliteParameter p in ps)
-                    {
-                        if (sql.IndexOf(p.ParameterName, StringComparison.OrdinalIgnoreCase) >= 0) cmd.Parameters.AddWithValue(p.ParameterName, p.Value);
-                    }
+                    foreach (SqliteParameter p in ps) cmd.Parameters.Add(p);
                     using (SqliteDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.FieldCount > 0) return Rows(reader);
@@ -385,9 +382,9 @@ namespace telraRen.Stubs
                         if (kinds[c] == 'i') w.Write(Convert.ToInt64(v));
                         else if (kinds[c] == 'd')
                         {
-                            TimeSpan t = (DateTime)v - Epoch;
-                            w.Write(t.Days);
-                            w.Write((uint)Math.Round(t.Subtract(TimeSpan.FromDays(t.Days)).TotalMilliseconds * 0.3));
+                            DateTime d = (DateTime)v;
+                            w.Write((d.Date - Epoch).Days);
+                            w.Write((uint)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3));
                         }
                         else w.Write(Convert.ToDouble(v));
                     }
