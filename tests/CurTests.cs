@@ -160,6 +160,7 @@ namespace telraRen.Tests
         {
             Assert.Equal("壹佰圆整", PubOth.getMoneyStr(100));
             Assert.Equal("壹拾万圆整", PubOth.getMoneyStr(100000));
+            Assert.Equal("壹亿圆整", PubOth.getMoneyStr(100000000));
             Assert.Equal("壹拾圆伍角", PubOth.getMoneyStr(10.5));
             Assert.Equal("壹仟零伍圆零陆分", PubOth.getMoneyStr(1005.06));
             Assert.Equal("壹万零贰拾圆整", PubOth.getMoneyStr(10020));
@@ -262,6 +263,8 @@ namespace telraRen.Tests
             top.EncDirChild = false;
             top.Enc();
             Assert.Null(new PackFileDec(pack, outDir).Search("sub\\b.txt"));
+            top.Enc();
+            Assert.Equal(1, new PackFileDec(pack, outDir).Search("a.txt").ParentNode.ChildNodes.Count);
         }
 
         [Fact]
@@ -276,6 +279,7 @@ namespace telraRen.Tests
             Assert.DoesNotContain("note", run(h => h.DelRem = true));
             Assert.DoesNotContain("iframe", run(h => h.DelIframe = true));
             Assert.DoesNotContain("onclick", run(h => h.DelOnScr = true));
+            Assert.Equal("<a href=\"x\">", new HtmlFiltrate("<a onclick=\"go()\" href=\"x\">") { DelOnScr = true }.getHtml());
             Assert.DoesNotContain("bad()", run(h => h.DelScript = true));
             Assert.DoesNotContain("obj", run(h => h.DelObject = true));
             Assert.Equal("\r\nHi", run(h => h.SetSPbr = true).Substring(0, 4));
@@ -389,6 +393,7 @@ namespace telraRen.Tests
             Assert.Equal("10", bc.LongToText(36));
             Assert.Equal(123456789L, bc.TextToLong(bc.LongToText(123456789)));
             Assert.Equal(71L, bc.TextToLong("1z"));
+            Assert.Equal("ZZZZZZZZZZZ", bc.LongToText(bc.TextToLong("ZZZZZZZZZZZ")));
             BitConv ab = new BitConv("AB");
             Assert.Equal("AB", ab.LongToText(5));
             Assert.Equal(5L, ab.TextToLong("AB"));

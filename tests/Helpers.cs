@@ -166,7 +166,9 @@ namespace telraRen.Tests
                     string body = "";
                     if (c.Request.HasEntityBody) body = new StreamReader(c.Request.InputStream, Encoding.Default).ReadToEnd();
                     lock (Requests) Requests.Add(c.Request.HttpMethod + " " + c.Request.RawUrl + " " + body);
-                    byte[] data = Encoding.GetEncoding(contentType.Substring(contentType.IndexOf("charset=") + 8)).GetBytes(answer(c.Request));
+                    Encoding enc = Encoding.Default;
+                    try { enc = Encoding.GetEncoding(contentType.Substring(contentType.IndexOf("charset=") + 8)); } catch (ArgumentException) { }
+                    byte[] data = enc.GetBytes(answer(c.Request));
                     try
                     {
                         c.Response.ContentType = contentType;

@@ -42,6 +42,24 @@ namespace telraRen.Tests
                 Assert.Equal("中文", new HttpText().httpGet(gbk.Url).Message);
                 Assert.NotEqual("中文", new HttpText(Encoding.UTF8).httpGet(gbk.Url).Message);
             }
+            using (LocalHttp none = new LocalHttp(r => "中文", "text/plain; charset="))
+            {
+                Assert.Equal("中文", new HttpText().httpGet(none.Url).Message);
+                Assert.Equal("中文", new HttpText().httpPost(none.Url, "a=1").Message);
+            }
+            // A failed read releases its connection, so later requests to the host do not wait for one.
+            using (LocalHttp bogus = new LocalHttp(r => "x", "text/plain; charset=x-bogus"))
+            {
+                HttpText ht = new HttpText();
+                ht.TimeOut = 3000;
+                string get = ht.httpGet(bogus.Url).Message, post = ht.httpPost(bogus.Url, "a=1").Message;
+                Assert.StartsWith("错误", get);
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Equal(get, ht.httpGet(bogus.Url).Message);
+                    Assert.Equal(post, ht.httpPost(bogus.Url, "a=1").Message);
+                }
+            }
         }
 
         [Fact]

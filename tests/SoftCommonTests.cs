@@ -106,7 +106,7 @@ namespace telraRen.Tests
             finally { WebRequest.DefaultWebProxy = before; }
         }
 
-        const string Help = "<help><f title=\"入门\"><n key=\"a\" title=\"开始\" icon=\"start\">第一页</n><n title=\"普通\">正文</n></f>"
+        const string Help = "<help><f title=\"入门\"><n key=\"a\" title=\"开始\" icon=\"home\">第一页</n><n title=\"普通\">正文</n></f>"
             + "<f title=\"更多\" expand=\"0\"><n key=\"b\" title=\"历史\" icon=\"history\"><b>旧</b></n></f></help>";
 
         [Fact]
@@ -131,7 +131,8 @@ namespace telraRen.Tests
                 Assert.False(tree.Nodes[1].IsExpanded);
                 Assert.Equal("f", tree.Nodes[1].ImageKey);
                 TreeNode start = tree.Nodes[0].Nodes[0];
-                Assert.Equal("start", start.ImageKey);
+                Assert.Equal("home", start.ImageKey);
+                Assert.Same(start, tree.SelectedNode);
                 Assert.Equal("第一页", start.Tag);
                 Assert.Equal("n", tree.Nodes[0].Nodes[1].ImageKey);
                 Assert.Equal("n2", tree.Nodes[0].Nodes[1].SelectedImageKey);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 using System.Xml;
 using telraRen.Cur.FIL;
 using telraRen.Cur.STR;
@@ -142,6 +143,7 @@ namespace telraRen.Cur
                 rng.GetBytes(rndBytes);
                 result += dict[(int)(BitConverter.ToUInt32(rndBytes, 0) % (uint)dict.Length)];
             }
+            rng.Dispose();
             return result;
         }
         #endregion
@@ -377,7 +379,7 @@ namespace telraRen.Cur
                 if (mbs >= 0)
                 {
                     cssStr = baseString.Substring(mse, mbs - mse);
-                    cssStr = cssStr.Replace(splitString, "");
+                    cssStr = Regex.Replace(cssStr, Regex.Escape(splitString), "", RegexOptions.IgnoreCase);
                     if (sso == StringSplitOptions.None)
                     {
                         resultStr.Add(cssStr);

@@ -117,7 +117,10 @@ namespace telraRen.Cur
                             }
                         }
 
-                        strResult2 += strCnBase1;
+                        if (!strResult2.EndsWith("亿") && !strResult2.EndsWith("兆"))
+                        {
+                            strResult2 += strCnBase1;
+                        }
                         if (strChrPrev != strTemp || strChr2 != strTemp)
                         {
                             if (strChr2 == strTemp)

@@ -217,7 +217,9 @@ namespace telraRen.SoftWare.Soft_Common
                             Pub_Static._AppFlash = Convert.ToInt32(((string)(tk.GetValue(""))).Replace("ShockwaveFlash.ShockwaveFlash.", ""));
                         }
                         catch { }
+                        tk.Close();
                     }
+                    sk.Close();
                 }
             }
             // Only version 9 or higher counts as present.
@@ -254,10 +256,12 @@ namespace telraRen.SoftWare.Soft_Common
                     {
                         try
                         {
-                            Pub_Static._AppVista = Convert.ToDouble((string)(tk.GetValue("CurrentVersion")));
+                            Pub_Static._AppVista = Convert.ToDouble((string)(tk.GetValue("CurrentVersion")), System.Globalization.CultureInfo.InvariantCulture);
                         }
                         catch { }
+                        tk.Close();
                     }
+                    sk.Close();
                 }
             }
 

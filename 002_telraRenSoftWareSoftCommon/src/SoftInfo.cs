@@ -94,9 +94,9 @@ namespace telraRen.SoftWare.Soft_Common
             aa += "当前目录:" + System.Environment.CurrentDirectory + "\r\n";
             aa += "操作系统:" + System.Environment.OSVersion.VersionString + "\r\n";
             aa += "Net版本:" + System.Environment.Version.ToString() + "\r\n";
-            // TickCount milliseconds since boot become whole minutes by integer division: 125000
-            // ms gives 2.
-            aa += "系统运行:" + Convert.ToInt32(System.Environment.TickCount / 1000 / 60) +
+            // TickCount milliseconds since boot, read unsigned, become whole minutes by integer
+            // division: 125000 ms gives 2.
+            aa += "系统运行:" + Convert.ToInt32((uint)System.Environment.TickCount / 1000 / 60) +
                 "分钟\r\n";
             // WorkingSet bytes become whole megabytes, truncated: 52428800 gives 50.
             aa += "占用峰值:" + Convert.ToInt32(System.Environment.WorkingSet / 1024 / 1024)
@@ -144,8 +144,10 @@ namespace telraRen.SoftWare.Soft_Common
                                 // are skipped.
                                 aaa += strDesca.ToString() + "\r\n";
                             }
+                            tregkkey.Close();
                         }
                     }
+                    regkkey.Close();
                 }
             }
             catch { }

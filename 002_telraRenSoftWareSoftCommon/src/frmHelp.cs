@@ -75,8 +75,9 @@ namespace telraRen.SoftWare.Soft_Common
         void setText(string title, string text)
         {
             string txr = "";
-            // Before the browser has its first document the body is null, and nothing is written.
-            if (webDef.Document.Body != null)
+            // Before the browser has its first document the document or its body is null, and nothing
+            // is written.
+            if (webDef.Document != null && webDef.Document.Body != null)
             {
                 txr = txr + "<span style=\"color: #003300; font-size: 11pt;\"><strong>" + title + "</strong></span><hr style=\"height:1px;\">";
                 // Line breaks in the topic text become <br /> tags; the rest of the text goes into

@@ -20,7 +20,10 @@ namespace telraRen.SoftWare.Soft_Common
         }
         private void btnSn_Click(object sender, EventArgs e)
         {
-            new frmSn().ShowDialog();
+            using (frmSn _frmSn = new frmSn())
+            {
+                _frmSn.ShowDialog();
+            }
         }
         private void frmPrev_Load(object sender, EventArgs e)
         {

@@ -146,6 +146,7 @@ namespace telraRen.Cur.DAT
                 {
                     _PageSize = value;
                 }
+                inited();
             }
             get 
             {

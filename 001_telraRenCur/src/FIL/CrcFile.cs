@@ -64,6 +64,7 @@ namespace telraRen.Cur.FIL
             {
                 crstr += fs[i] + "?";
             }
+            fs = (string[])fs.Clone();
             for (int i = 0; i < fs.Length; i++)
             {
                 fs[i] = path + fs[i];

@@ -31,18 +31,24 @@ namespace telraRen.Cur.FIL
             {
                 FileStream s=wfile.OpenRead();
                 BinaryReader br = new BinaryReader(s);
-                s.Position = 20;
-                string base64index = new string(br.ReadChars(30));
-                base64index = base64index.Replace("_", "");
-                long index = Convert.ToInt64(base64index);
-                s.Position = index;
-                byte[] data=br.ReadBytes(Convert.ToInt32(wfile.Length - index));
-                string base64s= Encoding.UTF8.GetString(data);
-                byte[] based = Convert.FromBase64String(base64s);
-                string wsx = Encoding.UTF8.GetString(based);
-                _Xml.LoadXml(wsx);
-                br.Close();
-                s.Close();
+                try
+                {
+                    s.Position = 20;
+                    string base64index = new string(br.ReadChars(30));
+                    base64index = base64index.Replace("_", "");
+                    long index = Convert.ToInt64(base64index);
+                    s.Position = index;
+                    byte[] data=br.ReadBytes(Convert.ToInt32(wfile.Length - index));
+                    string base64s= Encoding.UTF8.GetString(data);
+                    byte[] based = Convert.FromBase64String(base64s);
+                    string wsx = Encoding.UTF8.GetString(based);
+                    _Xml.LoadXml(wsx);
+                }
+                finally
+                {
+                    br.Close();
+                    s.Close();
+                }
             }
         }
 
@@ -70,46 +76,54 @@ namespace telraRen.Cur.FIL
                 FileStream s = wfile.OpenRead();
                 BinaryReader br = new BinaryReader(s);
                 //--取文件列表
-                XmlNode wnf = _Xml.GetElementsByTagName("files").Item(0);
-                int iwf = wnf.ChildNodes.Count;
-                for (int i = 0; i < iwf; i++)
+                try
                 {
-                    string fn = wnf.ChildNodes[i].Attributes["n"].Value;
-                    string fs = wnf.ChildNodes[i].Attributes["s"].Value;
-                    string fc = wnf.ChildNodes[i].Attributes["c"].Value;
-                    string fu = wnf.ChildNodes[i].Attributes["u"].Value;
-                    string fh = wnf.ChildNodes[i].Attributes["h"].Value;
-                    string fa = wnf.ChildNodes[i].Attributes["a"].Value;
-                    string fe = wnf.ChildNodes[i].Attributes["e"].Value;
-                    s.Position = Convert.ToInt64(fa);
-                    byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
-                    //--查检文件是否存在，建立文件的目录
-                    string fnewname = getDecPath(fn);
-                    if (fnewname == null)
+                    XmlNode wnf = _Xml.GetElementsByTagName("files").Item(0);
+                    int iwf = wnf.ChildNodes.Count;
+                    for (int i = 0; i < iwf; i++)
                     {
-                        continue;
+                        string fn = wnf.ChildNodes[i].Attributes["n"].Value;
+                        string fs = wnf.ChildNodes[i].Attributes["s"].Value;
+                        string fc = wnf.ChildNodes[i].Attributes["c"].Value;
+                        string fu = wnf.ChildNodes[i].Attributes["u"].Value;
+                        string fh = wnf.ChildNodes[i].Attributes["h"].Value;
+                        string fa = wnf.ChildNodes[i].Attributes["a"].Value;
+                        string fe = wnf.ChildNodes[i].Attributes["e"].Value;
+                        s.Position = Convert.ToInt64(fa);
+                        byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
+                        //--查检文件是否存在，建立文件的目录
+                        string fnewname = getDecPath(fn);
+                        if (fnewname == null)
+                        {
+                            continue;
+                        }
+                        FileInfo newfile = new FileInfo(fnewname);
+                        if (newfile.Exists)
+                        {
+                            newfile.Delete();
+                        }
+                        if (!newfile.Directory.Exists)
+                        {
+                            newfile.Directory.Create();
+                        }
+                        //--写入文件
+                        using (FileStream wwf = new FileStream(fnewname, FileMode.CreateNew, FileAccess.Write))
+                        {
+                            BinaryWriter wfs = new BinaryWriter(wwf);
+                            wfs.Write(wfbyte);
+                            wfs.Close();
+                            wwf.Close();
+                        }
+                        //--修改文件属性
+                        newfile.CreationTime = Convert.ToDateTime(fc);
+                        newfile.LastWriteTime = Convert.ToDateTime(fu);
                     }
-                    FileInfo newfile = new FileInfo(fnewname);
-                    if (newfile.Exists)
-                    {
-                        newfile.Delete();
-                    }
-                    if (!newfile.Directory.Exists)
-                    {
-                        newfile.Directory.Create();
-                    }
-                    //--写入文件
-                    FileStream wwf = new FileStream(fnewname, FileMode.CreateNew, FileAccess.Write);
-                    BinaryWriter wfs = new BinaryWriter(wwf);
-                    wfs.Write(wfbyte);
-                    wfs.Close();
-                    wwf.Close();
-                    //--修改文件属性
-                    newfile.CreationTime = Convert.ToDateTime(fc);
-                    newfile.LastWriteTime = Convert.ToDateTime(fu);
                 }
-                br.Close();
-                s.Close();
+                finally
+                {
+                    br.Close();
+                    s.Close();
+                }
             }
         }
         //解压单个文件
@@ -123,37 +137,45 @@ namespace telraRen.Cur.FIL
                 {
                     FileStream s = wfile.OpenRead();
                     BinaryReader br = new BinaryReader(s);
-                    string fn = wfn.Attributes["n"].Value;
-                    string fs = wfn.Attributes["s"].Value;
-                    string fc = wfn.Attributes["c"].Value;
-                    string fu = wfn.Attributes["u"].Value;
-                    string fh = wfn.Attributes["h"].Value;
-                    string fa = wfn.Attributes["a"].Value;
-                    string fe = wfn.Attributes["e"].Value;
-                    s.Position = Convert.ToInt64(fa);
-                    byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
-                    //--查检文件是否存在，建立文件的目录
-                    string fnewname = dfile;
-                    FileInfo newfile = new FileInfo(fnewname);
-                    if (newfile.Exists)
+                    try
                     {
-                        newfile.Delete();
+                        string fn = wfn.Attributes["n"].Value;
+                        string fs = wfn.Attributes["s"].Value;
+                        string fc = wfn.Attributes["c"].Value;
+                        string fu = wfn.Attributes["u"].Value;
+                        string fh = wfn.Attributes["h"].Value;
+                        string fa = wfn.Attributes["a"].Value;
+                        string fe = wfn.Attributes["e"].Value;
+                        s.Position = Convert.ToInt64(fa);
+                        byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
+                        //--查检文件是否存在，建立文件的目录
+                        string fnewname = dfile;
+                        FileInfo newfile = new FileInfo(fnewname);
+                        if (newfile.Exists)
+                        {
+                            newfile.Delete();
+                        }
+                        if (!newfile.Directory.Exists)
+                        {
+                            newfile.Directory.Create();
+                        }
+                        //--写入文件
+                        using (FileStream wwf = new FileStream(fnewname, FileMode.CreateNew, FileAccess.Write))
+                        {
+                            BinaryWriter wfs = new BinaryWriter(wwf);
+                            wfs.Write(wfbyte);
+                            wfs.Close();
+                            wwf.Close();
+                        }
+                        //--修改文件属性
+                        newfile.CreationTime = Convert.ToDateTime(fc);
+                        newfile.LastWriteTime = Convert.ToDateTime(fu);
                     }
-                    if (!newfile.Directory.Exists)
+                    finally
                     {
-                        newfile.Directory.Create();
+                        br.Close();
+                        s.Close();
                     }
-                    //--写入文件
-                    FileStream wwf = new FileStream(fnewname, FileMode.CreateNew, FileAccess.Write);
-                    BinaryWriter wfs = new BinaryWriter(wwf);
-                    wfs.Write(wfbyte);
-                    wfs.Close();
-                    wwf.Close();
-                    //--修改文件属性
-                    newfile.CreationTime = Convert.ToDateTime(fc);
-                    newfile.LastWriteTime = Convert.ToDateTime(fu);
-                    br.Close();
-                    s.Close();
                 }
             }
         }
@@ -169,19 +191,25 @@ namespace telraRen.Cur.FIL
                 {
                     FileStream s = wfile.OpenRead();
                     BinaryReader br = new BinaryReader(s);
-                    string fn = wfn.Attributes["n"].Value;
-                    string fs = wfn.Attributes["s"].Value;
-                    string fc = wfn.Attributes["c"].Value;
-                    string fu = wfn.Attributes["u"].Value;
-                    string fh = wfn.Attributes["h"].Value;
-                    string fa = wfn.Attributes["a"].Value;
-                    string fe = wfn.Attributes["e"].Value;
-                    s.Position = Convert.ToInt64(fa);
-                    byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
-                    ms.Write(wfbyte, 0, wfbyte.Length);
-                    ms.Position = 0;
-                    br.Close();
-                    s.Close();
+                    try
+                    {
+                        string fn = wfn.Attributes["n"].Value;
+                        string fs = wfn.Attributes["s"].Value;
+                        string fc = wfn.Attributes["c"].Value;
+                        string fu = wfn.Attributes["u"].Value;
+                        string fh = wfn.Attributes["h"].Value;
+                        string fa = wfn.Attributes["a"].Value;
+                        string fe = wfn.Attributes["e"].Value;
+                        s.Position = Convert.ToInt64(fa);
+                        byte[] wfbyte = br.ReadBytes(Convert.ToInt32(fe));
+                        ms.Write(wfbyte, 0, wfbyte.Length);
+                        ms.Position = 0;
+                    }
+                    finally
+                    {
+                        br.Close();
+                        s.Close();
+                    }
                 }
             }
             return ms;

@@ -65,56 +65,66 @@ namespace telraRen.Cur.FIL
             }
             XmlNode wxfiles = _Xml.GetElementsByTagName("files").Item(0);
             XmlNode wxinfo = _Xml.GetElementsByTagName("info").Item(0);
+            wxfiles.RemoveAll();
+            wxinfo.RemoveAll();
             FileStream wwf = new FileStream(_PackFile, FileMode.CreateNew, FileAccess.Write);
             BinaryWriter wfs = new BinaryWriter(wwf);
-            string mode = "evviNo_FilePack_Ver1:______________________________";
-            wfs.Write(mode.ToCharArray(), 0, mode.Length);
-            long wfl = 0;
-            long wea = 0;
-            for (int i = 0; i < wfiles.Length; i++)
+            try
             {
-                FileInfo wwff = new FileInfo(wfiles[i]);
-                if (wwff.Exists)
+                string mode = "evviNo_FilePack_Ver1:______________________________";
+                wfs.Write(mode.ToCharArray(), 0, mode.Length);
+                long wfl = 0;
+                long wea = 0;
+                for (int i = 0; i < wfiles.Length; i++)
                 {
-                    XmlElement news = _Xml.CreateElement(null, "f", null);
-                    news.SetAttribute("n", wwff.FullName.Replace(Path.DirectorySeparatorChar, '\\').Replace(_EncDir.Replace(Path.DirectorySeparatorChar, '\\'), ""));
-                    news.SetAttribute("s", wwff.Length.ToString());
-                    news.SetAttribute("c", wwff.CreationTime.ToString());
-                    news.SetAttribute("u", wwff.LastWriteTime.ToString());
-                    news.SetAttribute("h", wwff.GetHashCode().ToString());
-                    news.SetAttribute("a", wwf.Position.ToString());
-                    news.SetAttribute("e", wwff.Length.ToString());
-                    wxfiles.AppendChild(news);
-                    FileStream wwfs = wwff.OpenRead();
-                    BinaryReader wwfr = new BinaryReader(wwfs);
-                    wfs.Write(wwfr.ReadBytes(Convert.ToInt32(wwff.Length)));
-                    wwfr.Close();
+                    FileInfo wwff = new FileInfo(wfiles[i]);
+                    if (wwff.Exists)
+                    {
+                        XmlElement news = _Xml.CreateElement(null, "f", null);
+                        news.SetAttribute("n", wwff.FullName.Replace(Path.DirectorySeparatorChar, '\\').Replace(_EncDir.Replace(Path.DirectorySeparatorChar, '\\'), ""));
+                        news.SetAttribute("s", wwff.Length.ToString());
+                        news.SetAttribute("c", wwff.CreationTime.ToString());
+                        news.SetAttribute("u", wwff.LastWriteTime.ToString());
+                        news.SetAttribute("h", new CrcFile().getFileCrc(wwff.FullName));
+                        news.SetAttribute("a", wwf.Position.ToString());
+                        news.SetAttribute("e", wwff.Length.ToString());
+                        wxfiles.AppendChild(news);
+                        using (FileStream wwfs = wwff.OpenRead())
+                        {
+                            BinaryReader wwfr = new BinaryReader(wwfs);
+                            wfs.Write(wwfr.ReadBytes(Convert.ToInt32(wwff.Length)));
+                            wwfr.Close();
 
-                    wwfs.Close();
-                    wfl = wfl + wwff.Length;
-                    wea = wea + wwff.Length;
+                            wwfs.Close();
+                        }
+                        wfl = wfl + wwff.Length;
+                        wea = wea + wwff.Length;
+                    }
                 }
+                //--开始写信息
+                XmlElement vs = _Xml.CreateElement(null, "s", null);
+                vs.InnerText = wfl.ToString();
+                XmlElement ve = _Xml.CreateElement(null, "e", null);
+                ve.InnerText = wea.ToString();
+                XmlElement vc = _Xml.CreateElement(null, "c", null);
+                vc.InnerText = wxfiles.ChildNodes.Count.ToString();
+                wxinfo.AppendChild(vs);
+                wxinfo.AppendChild(ve);
+                wxinfo.AppendChild(vc);
+                //--开始写信息区地址
+                long eninfo = wwf.Position;
+                byte[] ba = System.Text.Encoding.UTF8.GetBytes(_Xml.InnerXml);
+                string base64 = Convert.ToBase64String(ba, 0, ba.Length);
+                wfs.Write(System.Text.Encoding.UTF8.GetBytes(base64));
+                char[] benc = eninfo.ToString().ToCharArray();
+                wwf.Position = 20;
+                wfs.Write(benc);
             }
-            //--开始写信息
-            XmlElement vs = _Xml.CreateElement(null, "s", null);
-            vs.InnerText = wfl.ToString();
-            XmlElement ve = _Xml.CreateElement(null, "e", null);
-            ve.InnerText = wea.ToString();
-            XmlElement vc = _Xml.CreateElement(null, "c", null);
-            vc.InnerText = wxfiles.ChildNodes.Count.ToString();
-            wxinfo.AppendChild(vs);
-            wxinfo.AppendChild(ve);
-            wxinfo.AppendChild(vc);
-            //--开始写信息区地址
-            long eninfo = wwf.Position;
-            byte[] ba = System.Text.Encoding.UTF8.GetBytes(_Xml.InnerXml);
-            string base64 = Convert.ToBase64String(ba, 0, ba.Length);
-            wfs.Write(System.Text.Encoding.UTF8.GetBytes(base64));
-            char[] benc = eninfo.ToString().ToCharArray();
-            wwf.Position = 20;
-            wfs.Write(benc);
-            wfs.Close();
-            wwf.Close();
+            finally
+            {
+                wfs.Close();
+                wwf.Close();
+            }
         }
 
     }

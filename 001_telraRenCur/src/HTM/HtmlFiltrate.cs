@@ -195,10 +195,10 @@ namespace telraRen.Cur.HTM
             }
             if (this._DelOnScr)
             {
-                oStr = Regex.Replace(oStr, @"\sonclick=[^>]*(\s|\""|')", "", RegexOptions.IgnoreCase);
-                oStr = Regex.Replace(oStr, @"\sondblclick=[^>]*(\s|\""|')", "", RegexOptions.IgnoreCase);
-                oStr = Regex.Replace(oStr, @"\sonmouseout=[^>]*(\s|\""|')", "", RegexOptions.IgnoreCase);
-                oStr = Regex.Replace(oStr, @"\sonmouseover=[^>]*(\s|\""|')", "", RegexOptions.IgnoreCase);
+                oStr = Regex.Replace(oStr, @"\sonclick=(\""[^\""]*\""|'[^']*'|[^\s>]*)", "", RegexOptions.IgnoreCase);
+                oStr = Regex.Replace(oStr, @"\sondblclick=(\""[^\""]*\""|'[^']*'|[^\s>]*)", "", RegexOptions.IgnoreCase);
+                oStr = Regex.Replace(oStr, @"\sonmouseout=(\""[^\""]*\""|'[^']*'|[^\s>]*)", "", RegexOptions.IgnoreCase);
+                oStr = Regex.Replace(oStr, @"\sonmouseover=(\""[^\""]*\""|'[^']*'|[^\s>]*)", "", RegexOptions.IgnoreCase);
             }
             if (this._DelScript)
             {
@@ -241,7 +241,7 @@ namespace telraRen.Cur.HTM
         {
             string oStr = str;
             oStr = oStr.Replace("\r\n", "\n");
-            for (int i = 0; i < 5; i++)
+            while (oStr.IndexOf("\n\n\n") >= 0)
             {
                 oStr = oStr.Replace("\n\n\n", "\n\n");
             }

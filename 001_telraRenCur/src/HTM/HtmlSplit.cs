@@ -151,7 +151,7 @@ namespace telraRen.Cur.HTM
                 int n = str[2].IndexOf("<");
                 int n1 = str[2].IndexOf(">");
 
-                if (p0 > -1 && n1 > -1 && n01 < 0 && n01 < 0)
+                if (p0 > -1 && n1 > -1 && n0 < 0 && n01 < 0)
                 {
                     if (p01 == -1) p01 = 0;
                     if (n == -1) n = str[2].Length;

@@ -82,7 +82,7 @@ namespace telraRen.Cur.NET
         public int  getDownRate()
         {
             int irate = 0;
-            irate = Convert.ToInt32(_DownByte * 100 / _FileByte);
+            if (_FileByte > 0) irate = Convert.ToInt32(_DownByte * 100 / _FileByte);
             return irate;
         }
 
@@ -90,6 +90,8 @@ namespace telraRen.Cur.NET
         {
             UM_Return retstate = new UM_Return();
             retstate.Code = locafile; 
+            HttpWebResponse myrp = null;
+            Stream so = null;
             try
             {
                 //--删除原文件
@@ -99,7 +101,7 @@ namespace telraRen.Cur.NET
                 }
                 //--远程访问文件
                 HttpWebRequest Myrq = (HttpWebRequest)WebRequest.Create(_FileUrl);
-                HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
+                myrp = (HttpWebResponse)Myrq.GetResponse();
                 _FileByte = myrp.ContentLength;
                 _DownByte = 0;
                 if (_Event_OnUrlSize != null)
@@ -107,7 +109,7 @@ namespace telraRen.Cur.NET
                     _Event_OnUrlSize(_FileByte);
                 }
                 Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(locafile, FileMode.Create);
+                so = new FileStream(locafile, FileMode.Create);
                 byte[] by = new byte[10240];
                 int osize = st.Read(by, 0, (int)by.Length);
                 while (osize > 0)
@@ -128,6 +130,11 @@ namespace telraRen.Cur.NET
             {
                 retstate.Message="错误："+e.Message;
             }
+            finally
+            {
+                if (so != null) so.Close();
+                if (myrp != null) myrp.Close();
+            }
             if (_Event_OnDowned != null)
             {
                 _Event_OnDowned(retstate);
@@ -140,10 +147,11 @@ namespace telraRen.Cur.NET
         {
             UM_Return retstate = new UM_Return();
             //--从地址取文件名
-            int iw = _FileUrl.LastIndexOf("/");
+            string furl = _FileUrl.Split('?')[0];
+            int iw = furl.LastIndexOf("/");
             if (iw > -1)
             {
-                string fn = _FileUrl.Substring(iw + 1, _FileUrl.Length - iw - 1);
+                string fn = furl.Substring(iw + 1, furl.Length - iw - 1);
                 string locafile = locapath + fn;
                 retstate=downToFile(locafile);
             }

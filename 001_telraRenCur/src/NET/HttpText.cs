@@ -120,9 +120,10 @@ namespace telraRen.Cur.NET
                 IWebProxy proxy = new WebProxy(_ProxyHost, _ProxyInt);
                 myReq.Proxy = proxy;
             }
+            HttpWebResponse HttpWResp = null;
             try
             {
-                HttpWebResponse HttpWResp = (HttpWebResponse)myReq.GetResponse();
+                HttpWResp = (HttpWebResponse)myReq.GetResponse();
                 Stream myStream = HttpWResp.GetResponseStream();
                 Encoding _rEncode;
                 string char_st;
@@ -142,7 +143,7 @@ namespace telraRen.Cur.NET
                     }
                     else
                     {
-                        _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
+                        _rEncode = char_st == "" ? Encoding.Default : Encoding.GetEncoding(HttpWResp.CharacterSet);
                     }
                     if (char_st == "")
                     {
@@ -155,12 +156,15 @@ namespace telraRen.Cur.NET
                 }
                 StreamReader sr = new StreamReader(myStream, _rEncode);
                 uReturn.Message = sr.ReadToEnd();
-                HttpWResp.Close();
                 uReturn.State = 1;
             }
             catch (Exception e)
             {
                 uReturn.Message = "错误:" + e.Message;
+            }
+            finally
+            {
+                if (HttpWResp != null) HttpWResp.Close();
             }
             return uReturn;
         }
@@ -198,9 +202,10 @@ namespace telraRen.Cur.NET
                 Stream inputStream = myReq.GetRequestStream();
                 inputStream.Write(data, 0, data.Length);
                 inputStream.Close();
+                HttpWebResponse HttpWResp = null;
                 try
                 {
-                    HttpWebResponse HttpWResp = (HttpWebResponse)myReq.GetResponse();
+                    HttpWResp = (HttpWebResponse)myReq.GetResponse();
                     Stream myStream = HttpWResp.GetResponseStream();
                     Encoding _rEncode;
                     string char_st;
@@ -220,7 +225,7 @@ namespace telraRen.Cur.NET
                         }
                         else
                         {
-                            _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
+                            _rEncode = char_st == "" ? Encoding.Default : Encoding.GetEncoding(HttpWResp.CharacterSet);
                         }
                         if (char_st == "")
                         {
@@ -233,12 +238,15 @@ namespace telraRen.Cur.NET
                     }
                     StreamReader sr = new StreamReader(myStream, _rEncode);
                     uReturn.Message = sr.ReadToEnd();
-                    HttpWResp.Close();
                     uReturn.State = 1;
                 }
                 catch (Exception e)
                 {
                     uReturn.Message = "错误：" + e.Message;
+                }
+                finally
+                {
+                    if (HttpWResp != null) HttpWResp.Close();
                 }
             }
             catch (Exception e)

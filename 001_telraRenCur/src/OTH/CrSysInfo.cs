@@ -20,7 +20,7 @@ namespace telraRen.Cur.OTH
             resStr += "用户名:" + Environment.UserName + "\n";
             resStr += "程序目录:" + Environment.CurrentDirectory + "\n";
             resStr += "系统目录:" + Environment.SystemDirectory + "\n";
-            resStr += "运行时间:" + Environment.TickCount / 60000 + "分钟\n";
+            resStr += "运行时间:" + (uint)Environment.TickCount / 60000 + "分钟\n";
             resStr += "内存使用:" + (int)(Environment.WorkingSet / 1024) + "K\n";
             resStr += "系统版本:" + Environment.OSVersion.ToString() + "\n";
             resStr += "运行库版本:" + Environment.Version.ToString(3) + "\n";
@@ -118,12 +118,12 @@ namespace telraRen.Cur.OTH
                 {
                     if (none)
                     {
-                        resStr = device.Properties[pr].Value.ToString();
+                        resStr = Convert.ToString(device.Properties[pr].Value);
                         return resStr;
                     }
                     else
                     {
-                        resStr += device.Properties[pr].Value.ToString() + "\t";
+                        resStr += Convert.ToString(device.Properties[pr].Value) + "\t";
                     }
                 }
                 return resStr;

@@ -40,6 +40,7 @@ namespace telraRen.Cur.OTH
                     {
                         tempWindowsIdentity = new WindowsIdentity(tokenDuplicate);
                         impersonationContext = tempWindowsIdentity.Impersonate();
+                        tempWindowsIdentity.Dispose();
                         if (impersonationContext != null)
                         {
                             CloseHandle(token);

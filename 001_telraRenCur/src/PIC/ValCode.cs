@@ -100,7 +100,7 @@ namespace telraRen.Cur.PIC
                 g.DrawLine(p1, yy, _PicSBian, yy, _PicHeight - _PicSBian);
             }
 
-            g.DrawRectangle(new Pen(Color.Silver), 0, 0, _PicWidth - 1, PicHeight - 1);
+            g.DrawRectangle(Pens.Silver, 0, 0, _PicWidth - 1, PicHeight - 1);
 
             Font f1 = new Font("Arial", 10);
             int fw = 9;//字符宽度9
@@ -119,6 +119,8 @@ namespace telraRen.Cur.PIC
 
             f1.Dispose();
             sb1.Dispose();
+            sb.Dispose();
+            p1.Dispose();
 
             g.Dispose();
             //返回Bitmap图像 

@@ -48,6 +48,7 @@ namespace telraRen.Cur.PIC
             g.DrawImage(img, 0, 0, img.Width, img.Height);
             Brush b = new SolidBrush(Color.White);
             g.DrawString(wmstr, f, b, x, y);
+            b.Dispose();
             g.Dispose();
             return img;
         }
@@ -136,6 +137,8 @@ namespace telraRen.Cur.PIC
             gtemp.DrawImage(img, new Rectangle(0, 0, rect.Width, rect.Height), rect, GraphicsUnit.Pixel);
             gtemp.Save();
             Image imgnew = new Bitmap(newbitmap, nwidth, nheight);
+            gtemp.Dispose();
+            newbitmap.Dispose();
             return imgnew;
         }
     }

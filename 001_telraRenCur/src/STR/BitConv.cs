@@ -53,13 +53,24 @@ namespace telraRen.Cur.STR
             return irsStr;
         }
 
+        //单位位数的n次方, 整数运算
+        private long longPow(int n)
+        {
+            long irs = 1;
+            for (int i = 0; i < n; i++)
+            {
+                irs = irs * _Bit;
+            }
+            return irs;
+        }
+
         public long TextToLong(string ivalue)
         {
             ivalue = ivalue.Trim();
             string iitmp;
             int iiitmp;
             string irsStr;
-            Double itmp = 0;
+            long itmp = 0;
             if (ivalue.Equals(""))
             {
                 irsStr = "0";
@@ -71,7 +82,7 @@ namespace telraRen.Cur.STR
                 {
                     iitmp = ivalue.Substring(ivalue.Length - (i + 1), 1);
                     iiitmp = System.Convert.ToInt32(this.StringToInt(iitmp));
-                    itmp += iiitmp * Math.Pow(_Bit, i);
+                    itmp += iiitmp * longPow(i);
                 }
                 irsStr = itmp.ToString();
             }
@@ -88,7 +99,7 @@ namespace telraRen.Cur.STR
             //确定体系运算级
             for (int i = 0; i <= 100; i++)
             {
-                itmp = (long)(stmp / Math.Pow(_Bit, i));
+                itmp = stmp / longPow(i);
                 if (itmp < _Bit)
                 {
                     iM = i;
@@ -98,7 +109,7 @@ namespace telraRen.Cur.STR
 
             for (int j = iM; j > 0; j--)
             {
-                itmp = (int)(stmp / Math.Pow(_Bit, j));
+                itmp = stmp / longPow(j);
                 if (itmp == 0)
                 {
                     irsStr += "0";
@@ -106,7 +117,7 @@ namespace telraRen.Cur.STR
                 else
                 {
                     irsStr += this.intToString(System.Convert.ToInt32(itmp));
-                    stmp = stmp - (itmp * System.Convert.ToInt64(Math.Pow(_Bit, j)));
+                    stmp = stmp - (itmp * longPow(j));
                 }
             }
             irsStr += this.intToString(System.Convert.ToInt32(stmp));
