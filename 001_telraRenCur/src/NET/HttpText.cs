@@ -125,7 +125,7 @@ namespace telraRen.Cur.NET
             {
                 HttpWResp = (HttpWebResponse)myReq.GetResponse();
                 Stream myStream = HttpWResp.GetResponseStream();
-                Encoding _rEncode;
+                Encoding _rEncode = null;
                 string char_st;
                 if (_HttpEncoding == null)
                 {
@@ -141,9 +141,9 @@ namespace telraRen.Cur.NET
                             _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
                         }
                     }
-                    else
+                    else if (char_st != "")
                     {
-                        _rEncode = char_st == "" ? Encoding.Default : Encoding.GetEncoding(HttpWResp.CharacterSet);
+                        _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
                     }
                     if (char_st == "")
                     {
@@ -207,7 +207,7 @@ namespace telraRen.Cur.NET
                 {
                     HttpWResp = (HttpWebResponse)myReq.GetResponse();
                     Stream myStream = HttpWResp.GetResponseStream();
-                    Encoding _rEncode;
+                    Encoding _rEncode = null;
                     string char_st;
                     if (_HttpEncoding == null)
                     {
@@ -223,9 +223,9 @@ namespace telraRen.Cur.NET
                                 _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
                             }
                         }
-                        else
+                        else if (char_st != "")
                         {
-                            _rEncode = char_st == "" ? Encoding.Default : Encoding.GetEncoding(HttpWResp.CharacterSet);
+                            _rEncode = Encoding.GetEncoding(HttpWResp.CharacterSet);
                         }
                         if (char_st == "")
                         {
