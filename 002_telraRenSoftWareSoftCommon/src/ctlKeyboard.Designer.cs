@@ -62,7 +62,7 @@ namespace telraRen.SoftWare.Soft_Common
             this.btnDel.TabIndex = 3;
             this.btnDel.Text = "清除重写";
             this.btnDel.UseVisualStyleBackColor = true;
-            this.btnDel.Click += new System.EventHandler(this.btnDel_Click_1);
+            this.btnDel.Click += new System.EventHandler(this.btnDel_Click);
             // 
             // btnOk
             // 

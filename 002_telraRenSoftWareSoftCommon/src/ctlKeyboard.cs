@@ -85,7 +85,7 @@ namespace telraRen.SoftWare.Soft_Common
             }
         }
 
-        private void btnDel_Click_1(object sender, EventArgs e)
+        private void btnDel_Click(object sender, EventArgs e)
         {
             txtValue.Text = "";
         }

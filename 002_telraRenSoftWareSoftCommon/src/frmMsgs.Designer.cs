@@ -128,7 +128,7 @@ namespace telraRen.SoftWare.Soft_Common
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmMsgs";
             this.Text = "提醒消息历史记录";
-            this.Load += new System.EventHandler(this.frmMsgh_Load);
+            this.Load += new System.EventHandler(this.frmMsgs_Load);
             this.Resize += new System.EventHandler(this.frmMsgs_Resize);
             this.gbdef.ResumeLayout(false);
             this.ResumeLayout(false);

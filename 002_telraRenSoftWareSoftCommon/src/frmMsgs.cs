@@ -49,7 +49,7 @@ namespace telraRen.SoftWare.Soft_Common
             logs.Items.Add(vi);
         }
         #region 事件
-        private void frmMsgh_Load(object sender, EventArgs e)
+        private void frmMsgs_Load(object sender, EventArgs e)
         {
 
         }

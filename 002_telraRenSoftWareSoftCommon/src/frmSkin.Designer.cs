@@ -93,7 +93,7 @@ namespace telraRen.SoftWare.Soft_Common
             this.Name = "frmSkin";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "更换显示外观";
-            this.Load += new System.EventHandler(this.frmSelectSkin_Load);
+            this.Load += new System.EventHandler(this.frmSkin_Load);
             ((System.ComponentModel.ISupportInitialize)(this.picPreview)).EndInit();
             this.ResumeLayout(false);
 

@@ -29,7 +29,7 @@ namespace telraRen.SoftWare.Soft_Common
             this.InitializeComponent();
         }
 
-        private void frmSelectSkin_Load(object sender, EventArgs e)
+        private void frmSkin_Load(object sender, EventArgs e)
         {
             if (Pub_Config.UseSkin == false)
             {
