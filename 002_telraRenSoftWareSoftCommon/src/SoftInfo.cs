@@ -26,18 +26,18 @@ namespace telraRen.SoftWare.Soft_Common
         /// <returns></returns>
         public string getInfo()
         {
-            string aa = "";
+            string sInfo = "";
             //软件的信息
-            aa += "====软件信息====\r\n";
-            aa += getSoftInfo();
+            sInfo += "====软件信息====\r\n";
+            sInfo += getSoftInfo();
             //基本
-            aa += "====基本信息====\r\n";
-            aa += getBasicInfo();
-            aa += "====系统信息====\r\n";
-            aa += getSysInfo();
-            aa += "====硬件信息====\r\n";
-            aa += getHeadInfo();
-            return aa;
+            sInfo += "====基本信息====\r\n";
+            sInfo += getBasicInfo();
+            sInfo += "====系统信息====\r\n";
+            sInfo += getSysInfo();
+            sInfo += "====硬件信息====\r\n";
+            sInfo += getHeadInfo();
+            return sInfo;
         }
         /// <summary>
         /// 取得软件当前信息
@@ -45,21 +45,21 @@ namespace telraRen.SoftWare.Soft_Common
         /// <returns></returns>
         public string getSoftInfo()
         {
-            string aa = "";
+            string sInfo = "";
             // The first line is this library's assembly version, the second the host application's
             // product version.
-            aa += "微型框架版本:" + getVer(System.Reflection.Assembly
+            sInfo += "微型框架版本:" + getVer(System.Reflection.Assembly
                 .GetAssembly(this.GetType()).GetName().Version)
                 + "\r\n";
             // ProductVersion must parse as a Version with at least major.minor, or the constructor
             // throws.
-            aa += "本软件版本:" + getVer(new Version(System.Windows.Forms.Application.ProductVersion))
+            sInfo += "本软件版本:" + getVer(new Version(System.Windows.Forms.Application.ProductVersion))
                 + "\r\n";
-            aa += "AppFlash:" + Pub_Static.AppFlash().ToString()
+            sInfo += "AppFlash:" + Pub_Static.AppFlash().ToString()
                 + "\r\n";
-            aa += "AppVM:" + Pub_Static.AppVM
+            sInfo += "AppVM:" + Pub_Static.AppVM
                 + "\r\n";
-            return aa;
+            return sInfo;
         }
         /// <summary>
         /// 取得系统基本信息 
@@ -67,14 +67,14 @@ namespace telraRen.SoftWare.Soft_Common
         /// <returns></returns>
         public string getBasicInfo()
         {
-            string aa = "";
-            aa += "操作系统:" + System.Environment.OSVersion.VersionString + "\r\n";
-            aa += "用户名:" + System.Environment.UserName + "\r\n";
-            aa += "系统目录:" + System.Environment.SystemDirectory + "\r\n";
-            aa += "当前目录:" + System.Environment.CurrentDirectory + "\r\n";
-            aa += "Net版本:" + System.Environment.Version.ToString() + "\r\n";
-            aa += getNetCard();
-            return aa;
+            string sInfo = "";
+            sInfo += "操作系统:" + System.Environment.OSVersion.VersionString + "\r\n";
+            sInfo += "用户名:" + System.Environment.UserName + "\r\n";
+            sInfo += "系统目录:" + System.Environment.SystemDirectory + "\r\n";
+            sInfo += "当前目录:" + System.Environment.CurrentDirectory + "\r\n";
+            sInfo += "Net版本:" + System.Environment.Version.ToString() + "\r\n";
+            sInfo += getNetCard();
+            return sInfo;
         }
         /// <summary>
         /// 取得系统信息
@@ -83,25 +83,25 @@ namespace telraRen.SoftWare.Soft_Common
         /// <returns></returns>
         public string getSysInfo()
         {
-            string aa = "";
+            string sInfo = "";
             // BootMode tells a normal start from a safe-mode start.
-            aa += "启动方式:" + System.Windows.Forms.SystemInformation.BootMode.ToString() + "\r\n";
-            aa += "屏幕:" + System.Windows.Forms.SystemInformation.WorkingArea.ToString() + "\r\n";
-            aa += "计算机名:" + System.Environment.MachineName + "\r\n";
-            aa += "所在域:" + System.Environment.UserDomainName + "\r\n";
-            aa += "用户名:" + System.Environment.UserName + "\r\n";
-            aa += "系统目录:" + System.Environment.SystemDirectory + "\r\n";
-            aa += "当前目录:" + System.Environment.CurrentDirectory + "\r\n";
-            aa += "操作系统:" + System.Environment.OSVersion.VersionString + "\r\n";
-            aa += "Net版本:" + System.Environment.Version.ToString() + "\r\n";
+            sInfo += "启动方式:" + System.Windows.Forms.SystemInformation.BootMode.ToString() + "\r\n";
+            sInfo += "屏幕:" + System.Windows.Forms.SystemInformation.WorkingArea.ToString() + "\r\n";
+            sInfo += "计算机名:" + System.Environment.MachineName + "\r\n";
+            sInfo += "所在域:" + System.Environment.UserDomainName + "\r\n";
+            sInfo += "用户名:" + System.Environment.UserName + "\r\n";
+            sInfo += "系统目录:" + System.Environment.SystemDirectory + "\r\n";
+            sInfo += "当前目录:" + System.Environment.CurrentDirectory + "\r\n";
+            sInfo += "操作系统:" + System.Environment.OSVersion.VersionString + "\r\n";
+            sInfo += "Net版本:" + System.Environment.Version.ToString() + "\r\n";
             // TickCount milliseconds since boot, read unsigned, become whole minutes by integer
             // division: 125000 ms gives 2.
-            aa += "系统运行:" + Convert.ToInt32((uint)System.Environment.TickCount / 1000 / 60) +
+            sInfo += "系统运行:" + Convert.ToInt32((uint)System.Environment.TickCount / 1000 / 60) +
                 "分钟\r\n";
             // WorkingSet bytes become whole megabytes, truncated: 52428800 gives 50.
-            aa += "占用峰值:" + Convert.ToInt32(System.Environment.WorkingSet / 1024 / 1024)
+            sInfo += "占用峰值:" + Convert.ToInt32(System.Environment.WorkingSet / 1024 / 1024)
                 + "M\r\n";
-            return aa;
+            return sInfo;
         }
         /// <summary>
         /// 取得硬件信息
@@ -109,16 +109,16 @@ namespace telraRen.SoftWare.Soft_Common
         /// <returns></returns>
         public string getHeadInfo()
         {
-            string aa = "";
-            aa += "处理器数:" + System.Environment.ProcessorCount.ToString() + "\r\n";
-            aa += "显示器数:" + System.Windows.Forms.SystemInformation.MonitorCount.ToString() + "\r\n";
-            aa += "鼠标滚轮:" + System.Windows.Forms.SystemInformation.MouseWheelPresent.ToString() + "\r\n";
-            aa += getNetCard();
-            return aa;
+            string sInfo = "";
+            sInfo += "处理器数:" + System.Environment.ProcessorCount.ToString() + "\r\n";
+            sInfo += "显示器数:" + System.Windows.Forms.SystemInformation.MonitorCount.ToString() + "\r\n";
+            sInfo += "鼠标滚轮:" + System.Windows.Forms.SystemInformation.MouseWheelPresent.ToString() + "\r\n";
+            sInfo += getNetCard();
+            return sInfo;
         }
         public string getNetCard()
         {
-            string aaa = "";
+            string sCards = "";
             try
             {
                 // Each subkey of NetworkCards is one adapter, and its Description value is the
@@ -130,19 +130,19 @@ namespace telraRen.SoftWare.Soft_Common
                 // read fails, it holds only the names collected before the failure.
                 if (regkkey != null)
                 {
-                    string[] strAdapteDesc = regkkey.GetSubKeyNames();
+                    string[] sCardKeys = regkkey.GetSubKeyNames();
                     RegistryKey tregkkey = null;
-                    foreach (string strtemp in strAdapteDesc)
+                    foreach (string sCardKey in sCardKeys)
                     {
-                        tregkkey = regkkey.OpenSubKey(strtemp);
+                        tregkkey = regkkey.OpenSubKey(sCardKey);
                         if (tregkkey != null)
                         {
-                            object strDesca = tregkkey.GetValue("Description");
-                            if (strDesca != null)
+                            object oDesc = tregkkey.GetValue("Description");
+                            if (oDesc != null)
                             {
                                 // Subkeys that cannot be opened or that lack a Description value
                                 // are skipped.
-                                aaa += strDesca.ToString() + "\r\n";
+                                sCards += oDesc.ToString() + "\r\n";
                             }
                             tregkkey.Close();
                         }
@@ -151,7 +151,7 @@ namespace telraRen.SoftWare.Soft_Common
                 }
             }
             catch { }
-            return aaa;
+            return sCards;
         }
 
     }

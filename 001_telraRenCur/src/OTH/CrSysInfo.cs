@@ -61,11 +61,11 @@ namespace telraRen.Cur.OTH
                 ManagementClass mc;
                 mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
                 ManagementObjectCollection mn = mc.GetInstances();
-                foreach (ManagementObject str in mn)
+                foreach (ManagementObject mo in mn)
                 {
-                    if ((bool)str["IPEnabled"] == true)
+                    if ((bool)mo["IPEnabled"] == true)
                     {
-                        resStr += str["MacAddress"].ToString().Replace(":", "-");
+                        resStr += mo["MacAddress"].ToString().Replace(":", "-");
                         return resStr;
                     }
                 }
@@ -98,10 +98,7 @@ namespace telraRen.Cur.OTH
             };
             for (int i = 0; i <= sListHardWare.GetUpperBound(0); i++)
             {
-                string xx = sListHardWare[i, 0];
-                string yy = sListHardWare[i, 1];
-                string zz = sListHardWare[i, 2];
-                resVal += xx + ":" + this.getWMI(yy, zz, false) + "\n";
+                resVal += sListHardWare[i, 0] + ":" + this.getWMI(sListHardWare[i, 1], sListHardWare[i, 2], false) + "\n";
             }
             return resVal;
         }
@@ -111,10 +108,10 @@ namespace telraRen.Cur.OTH
             string resStr = "";
             try
             {
-                ManagementClass mcpuort;
-                mcpuort = new ManagementClass(mc);
-                ManagementObjectCollection cpus = mcpuort.GetInstances();
-                foreach (ManagementObject device in cpus)
+                ManagementClass mclass;
+                mclass = new ManagementClass(mc);
+                ManagementObjectCollection devices = mclass.GetInstances();
+                foreach (ManagementObject device in devices)
                 {
                     if (none)
                     {

@@ -81,30 +81,30 @@ namespace telraRen.Cur.PIC
 
             Color c1 = Color.FromArgb(255, rand.Next(10, 150), rand.Next(10, 150), rand.Next(10, 150));
             Pen p1 = new Pen(c1);
-            int xx;
+            int alpha;
             //绘制图片背景色
             for (int i = 0; i <= _PicHeight; i++)
             {
-                xx = (int)(2.55 * (100 * i / _PicHeight) / 2);
-                c1 = Color.FromArgb(xx, c1.R, c1.G, c1.B);
+                alpha = (int)(2.55 * (100 * i / _PicHeight) / 2);
+                c1 = Color.FromArgb(alpha, c1.R, c1.G, c1.B);
                 p1.Color = c1;
                 g.DrawLine(p1, 1, i, _PicWidth, i);
             }
             //便利绘制图片的梯形条
-            int yy;
+            int sx;
             for (int i = 0; i <= (_PicWidth / 3); i++)
             {
-                yy = rand.Next(_PicSBian, _PicWidth - (_PicSBian + _PicSKuan));
+                sx = rand.Next(_PicSBian, _PicWidth - (_PicSBian + _PicSKuan));
                 p1.Color = Color.FromArgb(20, rand.Next(10, 150), rand.Next(10, 150), rand.Next(10, 150));
                 p1.Width = _PicSKuan;
-                g.DrawLine(p1, yy, _PicSBian, yy, _PicHeight - _PicSBian);
+                g.DrawLine(p1, sx, _PicSBian, sx, _PicHeight - _PicSBian);
             }
 
             g.DrawRectangle(Pens.Silver, 0, 0, _PicWidth - 1, PicHeight - 1);
 
             Font f1 = new Font("Arial", 10);
             int fw = 9;//字符宽度9
-            int fwmax = _CodeText.Length * 9;
+            int fwmax = _CodeText.Length * fw;
             SolidBrush sb1 = new SolidBrush(Color.FromArgb(255, rand.Next(0, 100), rand.Next(0, 100), rand.Next(0, 100)));
             g.DrawString(_CodeText, f1, sb1, (_PicWidth - (_PicSBian * 2 + fwmax)) / 2, (_PicHeight - (_PicSBian * 2 + fw)) / 2);
 
