@@ -74,7 +74,7 @@ namespace telraRen.Cur
 
                 strNumDec = ss[1].ToString().Trim();
                 strNumDec = strNumDec + "0000";
-                strNumDec = strNumDec.Substring(0, 4);
+                strNumDec = strNumDec.Substring(0, intNumPr);
                 strStr2 = ss[0].ToString().Trim();
 
                 intL = strStr2.Length;
@@ -225,9 +225,8 @@ namespace telraRen.Cur
         private static String Jedec(int num)
         {
             string strReturn = "";
-            int intL = num;
 
-            switch (intL)
+            switch (num)
             {
                 case 1:
                     strReturn = "角";
@@ -264,8 +263,7 @@ namespace telraRen.Cur
         private static String Len2cnname(int len)
         {
             string strTmp = "";
-            int intTmp = len;
-            switch (intTmp)
+            switch (len)
             {
                 case 1:
                     strTmp = "";
@@ -325,8 +323,7 @@ namespace telraRen.Cur
         private static string Num2cn(string numchr)
         {
             string strReturn = "";
-            string strtemp = numchr;
-            switch (strtemp)
+            switch (numchr)
             {
                 case "0":
                     strReturn = "零";
@@ -369,12 +366,10 @@ namespace telraRen.Cur
         {
             string tempSpelling = "";
             char ch;
-            string Output;
-            Output = str;
 
-            for (int i = 0; i < Output.Length; i++)
+            for (int i = 0; i < str.Length; i++)
             {
-                ch = Output[i];
+                ch = str[i];
                 if (ch >= 0x21 && ch <= 0x7E)
                 {
                     tempSpelling += ch.ToString();
@@ -394,8 +389,7 @@ namespace telraRen.Cur
             {
                 return c;
             }
-            byte[] array = new byte[2];
-            array = System.Text.Encoding.Default.GetBytes(c);
+            byte[] array = System.Text.Encoding.Default.GetBytes(c);
             if (array.Length < 2) return "*";
             int i = array[0] * 256 + array[1];
 

@@ -48,8 +48,7 @@ namespace telraRen.Cur.FIL
 
                 long pos = stream.Seek(0, SeekOrigin.Begin);
                 stream.Seek(0, SeekOrigin.Begin);
-                int temp = stream.ReadByte();
-                head1 = Convert.ToByte(temp);
+                head1 = Convert.ToByte(stream.ReadByte());
                 head2 = Convert.ToByte(stream.ReadByte());
                 if (stream.Length >= 0x03)
                 {

@@ -38,8 +38,8 @@ namespace telraRen.Cur.HTM
         public string[] getSplit()
         {
             string[] str = new string[3];
-            double L = (double)_SourceStr.Length;
-            double I = (double)Ratio;
+            double L = _SourceStr.Length;
+            double I = Ratio;
 
             if (_TopDown == 1)
             {

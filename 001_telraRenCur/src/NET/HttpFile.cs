@@ -111,7 +111,7 @@ namespace telraRen.Cur.NET
                 Stream st = myrp.GetResponseStream();
                 so = new FileStream(locafile, FileMode.Create);
                 byte[] by = new byte[10240];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     _DownByte = osize + _DownByte;
@@ -120,7 +120,7 @@ namespace telraRen.Cur.NET
                         _Event_OnDown(_FileByte, _DownByte);
                     }
                     so.Write(by, 0, osize);
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
                 }
                 so.Close();
                 st.Close();
