@@ -1,5 +1,5 @@
 /*
- * Example: calls a few of telraRen.Cur's jobs on the text and amount given on the command line.
+ * Example: calls a few of telraRen.Cur's functions on the text and amount given on the command line.
  * mono CurDemo.exe 文本 金额
  */
 using System;

@@ -23,8 +23,7 @@ namespace telraRen.SoftWare.Soft_Common
         {
             for (int i = 0; i < msgs.Count; i++)
             {
-                string[] ami = msgs[i];
-                addLog(ami);
+                addLog(msgs[i]);
             }
             // Skipped on an empty list, where index Count - 1 would be -1.
             if (logs.Items.Count > 0)
